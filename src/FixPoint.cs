@@ -78,9 +78,9 @@ public class FixPoint : MonoBehaviour {
 		if (gameObject.name == "Front"){
 			GunBody.GetComponent<Gun>().Power = PartSpecs;
 			// For a Front spec of 3.2, Power becomes 3.2, Recoil drops by 2 and Accuracy rises by
-			// about 1.05.
+			// about 1.25.
 			GunBody.GetComponent<Gun>().Recoil = GunBody.GetComponent<Gun>().Recoil - PartSpecs/1.6f;
-			GunBody.GetComponent<Gun>().Accuracy = GunBody.GetComponent<Gun>().Accuracy + PartSpecs/3.05f;
+			GunBody.GetComponent<Gun>().Accuracy = GunBody.GetComponent<Gun>().Accuracy + PartSpecs/2.55f;
 		}
 		if (gameObject.name == "AimSight") GunBody.GetComponent<Gun>().Accuracy = GunBody.GetComponent<Gun>().Accuracy + PartSpecs;
 		if (gameObject.name == "Silencer"){
