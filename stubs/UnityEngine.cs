@@ -37,7 +37,6 @@ namespace UnityEngine
 		internal readonly List<Component> components = new List<Component>();
 		public Transform transform { get; }
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -121,8 +120,7 @@ namespace UnityEngine
 		public void LookAt(Transform target)
 		{
 			var d = target.position - position;
-			localRotation = Quaternion.Inverse(up is null ? Quaternion.identity : up.rotation) *
-				Quaternion.Euler(new Vector3(-MathF.Asin(d.y / d.magnitude) * 180 / MathF.PI, MathF.Atan2(d.x, d.z) * 180 / MathF.PI, 0));
+			rotation = Quaternion.Euler(new Vector3(-MathF.Asin(d.y / d.magnitude) * 180 / MathF.PI, MathF.Atan2(d.x, d.z) * 180 / MathF.PI, 0));
 		}
 	}
 
@@ -243,7 +241,7 @@ namespace UnityEngine
 	/// </summary>
 	public static class Host
 	{
-		public const float Step = 0.02f;
+		internal const float Step = 0.02f;
 		static readonly List<Component> all = new List<Component>();
 		static readonly List<Routine> routines = new List<Routine>();
 		internal static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
