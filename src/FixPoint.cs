@@ -9,7 +9,7 @@ public class FixPoint : MonoBehaviour {
 	public float PartSpecs;
 	public float WeldRate;
 	void Start() {
-		SetPart();
+		SetAllParts();
 	}
 	/// <summary>
 	/// Any newly fitted part starts with a weld of 0 and has to be welded again.
@@ -18,12 +18,20 @@ public class FixPoint : MonoBehaviour {
 		PlayerPrefs.SetInt(GunBody.name+parttype, partnumber);
 		PlayerPrefs.SetFloat(GunBody.name+parttype+"Spec", partspec);
 		PlayerPrefs.SetFloat(GunBody.name+parttype+"Weld", 0);
-		SetPart();
+		SetAllParts();
+	}
+	/// <summary>
+	/// Front resets the gun's stats, so it sets its part first and every other point of the gun adds
+	/// its part again after it, whatever order the points start in.
+	/// </summary>
+	void SetAllParts () {
+		foreach (FixPoint point in GunBody.GetComponentsInChildren<FixPoint>()) if (point.name == "Front") point.SetPart();
+		foreach (FixPoint point in GunBody.GetComponentsInChildren<FixPoint>()) if (point.name != "Front") point.SetPart();
 	}
 	public void SetPart () {
 		for (int i=0; i < Parts.Length; i++) Parts[i].SetActive(false);
 		// Only Front resets the base stats, so Front must run SetPart before the other points add
-		// to them; base recoil is 10.
+		// to them (SetAllParts); base recoil is 10.
 		if (gameObject.name == "Front"){
 			GunBody.GetComponent<Gun>().Power = 0;
 			GunBody.GetComponent<Gun>().Recoil = 10;

@@ -12,8 +12,8 @@ public class GunStation : MonoBehaviour {
 	void OnTriggerStay (Collider other){
 		if (other.tag == "Object"){
 			Gun = other.gameObject;
-			// A kinematic body counts as already placed, which leaves Placed true and keeps a
-			// second gun from snapping in.
+			// A kinematic body (a gun in hand, or the one already snapped in) clears Placed, so the
+			// next gun let go here snaps in.
 			if (other.GetComponent<Rigidbody>()!=null && other.GetComponent<Rigidbody>().isKinematic == false){
 				// The snap, sound and save run only once per placement; after that Placed holds
 				// them off.

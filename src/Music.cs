@@ -22,10 +22,13 @@ public class Music : MonoBehaviour
 	
 	public void Update()
     {
-		// Restarts a random song whenever playback stops; this can overlap with the timed song
-		// change.
+		// Restarts a random song whenever playback stops, in place of the timed song change, so
+		// only one song change is ever waiting.
 		if(!GetComponent<AudioSource>().isPlaying)
+		{
+			StopAllCoroutines();
 			StartCoroutine(SetSong());
+		}
     }
 	
 	public void SongChanger()

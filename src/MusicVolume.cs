@@ -11,8 +11,7 @@ public class MusicVolume : MonoBehaviour
 
 	public void Start()
 	{
-		// The initial value is always read from "Music", whatever VolumeName holds.
-		GetComponent<Slider>().value = PlayerPrefs.GetFloat("Music");
+		GetComponent<Slider>().value = PlayerPrefs.GetFloat(VolumeName);
 	}
 	
 	public void FixedUpdate()

@@ -35,10 +35,8 @@ public class ObjectSaver : MonoBehaviour
 			// Restored one unit higher, presumably so it does not start intersecting the surface
 			// below.
 			transform.position = new Vector3(PlayerPrefs.GetFloat(gameObject.name + "x"), PlayerPrefs.GetFloat(gameObject.name + "y") + 1, PlayerPrefs.GetFloat(gameObject.name + "z"));
-			// Only x, y and z of the quaternion are stored; w keeps its current value.
-			Quaternion rot = transform.rotation; rot.x = PlayerPrefs.GetFloat(gameObject.name + "rotx"); transform.rotation = rot;
-			rot = transform.rotation; rot.y = PlayerPrefs.GetFloat(gameObject.name + "roty"); transform.rotation = rot;
-			rot = transform.rotation; rot.z = PlayerPrefs.GetFloat(gameObject.name + "rotz"); transform.rotation = rot;
+			// A save made before w was stored keeps the current w.
+			transform.rotation = new Quaternion(PlayerPrefs.GetFloat(gameObject.name + "rotx"), PlayerPrefs.GetFloat(gameObject.name + "roty"), PlayerPrefs.GetFloat(gameObject.name + "rotz"), PlayerPrefs.GetFloat(gameObject.name + "rotw", transform.rotation.w));
 		
 			yield return new WaitForSeconds(0.02f);
 			Loaded = true;
@@ -75,5 +73,6 @@ public class ObjectSaver : MonoBehaviour
 		PlayerPrefs.SetFloat(gameObject.name + "rotx", transform.rotation.x);
 		PlayerPrefs.SetFloat(gameObject.name + "roty", transform.rotation.y);
 		PlayerPrefs.SetFloat(gameObject.name + "rotz", transform.rotation.z);
+		PlayerPrefs.SetFloat(gameObject.name + "rotw", transform.rotation.w);
 	}
 }

@@ -21,9 +21,13 @@ public class PartSearch : UnityEngine.MonoBehaviour
 		linecount = UnityEngine.Screen.width / 320;
 		sitepos = Parent.GetComponent<UnityEngine.RectTransform>().anchoredPosition.y;
 	}
-	public void FixedUpdate()
+	// The wheel is read every frame, as frames and physics steps don't come one for one.
+	public void Update()
 	{
 		sitepos += -UnityEngine.Input.GetAxis("Mouse ScrollWheel") * 500;
+	}
+	public void FixedUpdate()
+	{
 		// Keeps the scroll target between -480 and 600 regardless of how far the wheel turns.
 		sitepos = UnityEngine.Mathf.Clamp(sitepos, -480, 600);
 		var tempVector = Parent.GetComponent<UnityEngine.RectTransform>().anchoredPosition;

@@ -103,6 +103,11 @@ public class Pause : UnityEngine.MonoBehaviour
 			UnityEngine.Vector2 tempVector = GetComponent<UnityEngine.RectTransform>().anchoredPosition;
 			tempVector.y = tempFloat;
 			GetComponent<UnityEngine.RectTransform>().anchoredPosition = tempVector;
+			// The graphics panel, left with Escape, goes on sliding away after unpausing.
+			float tempFloat7 = UnityEngine.Mathf.Lerp(GraphicMenu.GetComponent<UnityEngine.RectTransform>().anchoredPosition.y, UnityEngine.Screen.height, 0.05f);
+			UnityEngine.Vector2 tempVector8 = GraphicMenu.GetComponent<UnityEngine.RectTransform>().anchoredPosition;
+			tempVector8.y = tempFloat7;
+			GraphicMenu.GetComponent<UnityEngine.RectTransform>().anchoredPosition = tempVector8;
 		}
 		else
 		{

@@ -19,6 +19,7 @@ public class Score : MonoBehaviour
 	public bool LightNow;
 	public float Timer;
 	public bool End;
+	bool Finished;
 
 	public bool Started;
 
@@ -89,8 +90,9 @@ public class Score : MonoBehaviour
 				Timer -= Time.deltaTime;
 				TimerText.text = Timer.ToString("F1") + " sec.";
 			}
-			else
+			else if (!Finished)
 			{
+				Finished = true;
 				StartCoroutine(Finish());
 			}
 
@@ -104,8 +106,8 @@ public class Score : MonoBehaviour
 		
 		if (End)
 		{
-			// Once End is set, the score text switches to the cash value rounded to whole dollars.
-			Text.text = "+" + (ScoreAll/ 100f).ToString("F0") + "$";
+			// Once End is set, the score text switches to the whole dollars that Finish adds to Cash.
+			Text.text = "+" + (ScoreAll/ 100) + "$";
 			Text.color = Color.Lerp(Text.color, Color.yellow, 0.3f);
 			var lerp = Mathf.Lerp(LightBack.color.a, 0, 0.1f);
 			var tempcol1 = LightBack.color;
@@ -161,7 +163,7 @@ public class Score : MonoBehaviour
 		// Hits before the countdown finishes or after End are ignored.
 		if (End || !Started) return;
 		StopCoroutine("AddScore");
-		StartCoroutine(AddScore(score));
+		StartCoroutine("AddScore", score);
 
 	}
 

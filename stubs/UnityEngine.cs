@@ -48,6 +48,9 @@ namespace UnityEngine
 		public void SetActive(bool value) => active = value;
 		public T AddComponent<T>() where T : Component, new() => (T)Host.Add(this, new T());
 		public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
+		// Its own and its children's, leaving out inactive objects and what lies under them.
+		public T[] GetComponentsInChildren<T>() =>
+			active ? components.OfType<T>().Concat(transform.children.SelectMany(c => c.gameObject.GetComponentsInChildren<T>())).ToArray() : new T[0];
 		public void SendMessage(string methodName, object value)
 		{
 			foreach (var c in components.ToArray()) Host.Call(c, methodName, value);
@@ -76,7 +79,10 @@ namespace UnityEngine
 	{
 		internal bool started;
 		public void StartCoroutine(IEnumerator routine) => Host.Run(this, routine);
+		public void StartCoroutine(string methodName, object value) => Host.Run(this, (IEnumerator)Host.Call(this, methodName, value), methodName);
+		// Stops only what was started by that name, as in Unity.
 		public void StopCoroutine(string methodName) => Host.Stop(this, methodName);
+		public void StopAllCoroutines() => Host.Stop(this, null);
 	}
 
 	public class Transform : Component
@@ -161,6 +167,7 @@ namespace UnityEngine
 		static T Get<T>(string key, T unset) => values.TryGetValue(key, out var v) && v is T t ? t : unset;
 		public static int GetInt(string key) => Get(key, 0);
 		public static float GetFloat(string key) => Get(key, 0f);
+		public static float GetFloat(string key, float defaultValue) => Get(key, defaultValue);
 		public static string GetString(string key) => Get(key, "");
 		public static void SetInt(string key, int value) => values[key] = value;
 		public static void SetFloat(string key, float value) => values[key] = value;
@@ -178,7 +185,7 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static readonly System.Random random = new System.Random();
+		internal static System.Random random = new System.Random();
 		public static int Range(int min, int max) => random.Next(min, max);
 		public static float Range(float min, float max) => min + (max - min) * (float)(random.Next() / (double)(int.MaxValue - 1));
 	}
@@ -236,8 +243,9 @@ namespace UnityEngine
 
 	/// <summary>
 	/// The host's part: runs frames as Unity does, presses keys, turns the wheel, keeps prefabs out
-	/// of the scene and starts afresh. One frame is one fixed step: Start for new components, then
-	/// FixedUpdate, Update, the coroutines whose wait is over, the destroys and a level load.
+	/// of the scene and starts afresh, with the same random numbers each time. One frame is one
+	/// fixed step: Start for new components, then FixedUpdate, Update, the coroutines whose wait is
+	/// over, the destroys and a level load.
 	/// </summary>
 	public static class Host
 	{
@@ -250,9 +258,9 @@ namespace UnityEngine
 		static AsyncOperation loading;
 		public static object Level { get; private set; }
 		public static bool QuitAsked { get; internal set; }
-		internal static double Now => frame * (double)Step;
+		internal static double Now => frame * 0.02;
 
-		class Routine { public MonoBehaviour owner; public IEnumerator steps; public double due; }
+		class Routine { public MonoBehaviour owner; public IEnumerator steps; public string name; public double due; }
 
 		public static void Reset()
 		{
@@ -265,6 +273,7 @@ namespace UnityEngine
 			Level = null;
 			QuitAsked = false;
 			PlayerPrefs.DeleteAll();
+			Random.random = new System.Random(0);
 		}
 		public static void Press(KeyCode key) => keys.Add(key);
 		public static void Wheel(float value) => wheel = value;
@@ -333,9 +342,9 @@ namespace UnityEngine
 			return c;
 		}
 
-		internal static void Run(MonoBehaviour owner, IEnumerator steps)
+		internal static void Run(MonoBehaviour owner, IEnumerator steps, string name = null)
 		{
-			var r = new Routine { owner = owner, steps = steps };
+			var r = new Routine { owner = owner, steps = steps, name = name };
 			routines.Add(r);
 			Next(r);
 		}
@@ -344,9 +353,9 @@ namespace UnityEngine
 			if (r.steps.MoveNext()) r.due = Now + Math.Max((r.steps.Current as WaitForSeconds)?.seconds ?? 0, Step / 2);
 			else routines.Remove(r);
 		}
-		// A coroutine is known by its method's name, which the compiler puts in the iterator's name.
-		internal static void Stop(MonoBehaviour owner, string method) =>
-			routines.RemoveAll(r => ReferenceEquals(r.owner, owner) && r.steps.GetType().Name.StartsWith("<" + method + ">"));
+		// Without a name, stops all of the owner's coroutines.
+		internal static void Stop(MonoBehaviour owner, string name) =>
+			routines.RemoveAll(r => ReferenceEquals(r.owner, owner) && (name == null || r.name == name));
 
 		internal static void Destroy(Object o)
 		{

@@ -71,6 +71,11 @@ public class GunTests : SceneTest
 		Assert.Equal(10 - 1 / 1.6f - 0.66f, stats.Recoil, 4);
 		Assert.Equal(1 / 2.55f + 0.1f, stats.Accuracy, 4);
 		Assert.False(stats.CanShot);
+		Point(gun, "RifleButt").SavePart("RifleButt", 1, 0.5f);
+		Point(gun, "RifleButt").SavePart("RifleButt", 2, 0.5f);
+		Point(gun, "Front").SavePart("Front", 2, 1);
+		Assert.Equal(10 - 1 / 1.6f - 0.5f, stats.Recoil, 4);
+		Assert.Equal(1 / 2.55f + 0.5f / 6.6f, stats.Accuracy, 4);
 		PlayerPrefs.SetFloat("RifleFrontWeld", 10);
 		Point(gun, "Front").SetPart();
 		Host.Frames(1);
@@ -116,6 +121,7 @@ public class GunTests : SceneTest
 		Assert.Equal(2, PlayerPrefs.GetInt("guns_all"));
 		Host.Seconds(0.2f);
 		gun.transform.position = new Vector3(3, 0, 1);
+		var rotation = gun.transform.rotation = Quaternion.Euler(new Vector3(0, 200, 0));
 		gun.SendMessage("OnCollisionEnter", new Collision());
 		Make<ObjectSaver>("Rifle").gameObject.AddComponent<Rigidbody>();
 		Host.Frames(1);
@@ -127,6 +133,7 @@ public class GunTests : SceneTest
 		Make<BackupSaver>("Saver").GunBody = GunPrefab();
 		Host.Seconds(0.1f);
 		Assert.Equal(new Vector3(3, 1, 1), GameObject.Find("Rifle").transform.position);
+		Assert.Equal(rotation, GameObject.Find("Rifle").transform.rotation);
 		Assert.Equal(2, PlayerPrefs.GetInt("guns_all"));
 	}
 

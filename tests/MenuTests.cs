@@ -10,7 +10,7 @@ public class MenuTests : SceneTest
 	{
 		var music = Make("Music");
 		music.AddComponent<AudioSource>();
-		music.AddComponent<Music>().Songs = new[] { new AudioClip { length = 1 }, new AudioClip { length = 1 } };
+		music.AddComponent<Music>().Songs = new[] { new AudioClip { length = 1 }, new AudioClip { length = 2 }, new AudioClip { length = 3 } };
 		Host.Prefab(music);
 		return music;
 	}
@@ -146,6 +146,14 @@ public class MenuTests : SceneTest
 		Host.Seconds(1.5f);
 		Assert.True(source.isPlaying);
 		Assert.Equal(0.2f, source.volume, 2);
+		for (float started = 0, now = 0; now < 10; now += 0.02f)
+		{
+			var song = source.clip;
+			Host.Frames(1);
+			if (source.clip == song) continue;
+			Assert.True(Time.time - started >= song.length - 0.001f, "a song was cut off");
+			started = Time.time;
+		}
 
 		var slider = Make<Slider>("Volume");
 		var volume = slider.gameObject.AddComponent<MusicVolume>();

@@ -56,7 +56,10 @@ public class RangeTests : SceneTest
 		Hit(gold);
 		Assert.Equal(315, score.ScoreAll);
 		Assert.True(score.EagleGold.color.a > 0.9f);
-		Host.Seconds(2.5f);
+		Host.Seconds(1.6f);
+		Assert.False(score.End);
+		Assert.True(score.LightBack.color.a < 0.5f);
+		Host.Seconds(0.9f);
 		Assert.True(score.End);
 		Assert.Equal("+3$", score.Text.text);
 		Hit(gold);

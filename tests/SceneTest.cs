@@ -28,7 +28,8 @@ public abstract class SceneTest
 
 	/// <summary>
 	/// A gun as the workshop holds it: fix points named by part type, each with its parts, and a
-	/// Silencer point under the first child of every front.
+	/// Silencer point under the first child of every front. Front is not the first point, as the
+	/// order in which points start is not fixed.
 	/// </summary>
 	protected static GameObject MakeGun(string name)
 	{
@@ -39,7 +40,7 @@ public abstract class SceneTest
 		gun.AddComponent<AudioSource>().clip = new AudioClip { length = 1 };
 		gun.AddComponent<Gun>().Infos = new[] { Make("Info", gun), Make("Info", gun) };
 		gun.AddComponent<ObjectSaver>();
-		foreach (var type in new[] { "Front", "Magazine", "RifleButt", "AimSight" })
+		foreach (var type in new[] { "RifleButt", "Front", "Magazine", "AimSight" })
 			MakeFixPoint(type, gun, gun, type == "AimSight" ? 4 : 3);
 		return gun;
 	}
