@@ -258,6 +258,7 @@ namespace UnityEngine
 		static AsyncOperation loading;
 		public static object Level { get; private set; }
 		public static bool QuitAsked { get; internal set; }
+		// Counted in whole steps of exactly 0.02 s, so a 1 s clip has ended after 50 frames.
 		internal static double Now => frame * 0.02;
 
 		class Routine { public MonoBehaviour owner; public IEnumerator steps; public string name; public double due; }
