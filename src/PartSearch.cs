@@ -1,7 +1,3 @@
-using System;
-using Boo.Lang.Runtime;
-
-
 [System.Serializable]
 public class PartSearch : UnityEngine.MonoBehaviour
 {

@@ -1,7 +1,3 @@
-using System;
-using Boo.Lang.Runtime;
-
-
 [System.Serializable]
 public class Pause : UnityEngine.MonoBehaviour
 {
@@ -60,7 +56,7 @@ public class Pause : UnityEngine.MonoBehaviour
 		tempColor29.a = tempModel / 8f;
 		AntiAnalising.color = tempColor29;
 		var tempString = AntiAnalisings[UnityEngine.PlayerPrefs.GetInt("AntiAnalising")].ToString("F0");
-		AntiAnalising.transform.FindChild("X").GetComponent<UnityEngine.UI.Text>().text = RuntimeServices.op_Addition(tempString, "x");
+		AntiAnalising.transform.FindChild("X").GetComponent<UnityEngine.UI.Text>().text = tempString + "x";
 		UnityEngine.QualitySettings.antiAliasing = AntiAnalisings[UnityEngine.PlayerPrefs.GetInt("AntiAnalising")];
 	}
 	public void Update()
@@ -213,7 +209,7 @@ public class Pause : UnityEngine.MonoBehaviour
 			tempColor14.a = tempModel / 8f;
 			AntiAnalising.color = tempColor14;
 			var tempString = AntiAnalisings[UnityEngine.PlayerPrefs.GetInt("AntiAnalising")].ToString("F0");
-			AntiAnalising.transform.FindChild("X").GetComponent<UnityEngine.UI.Text>().text = RuntimeServices.op_Addition(tempString, "x");
+			AntiAnalising.transform.FindChild("X").GetComponent<UnityEngine.UI.Text>().text = tempString + "x";
 			UnityEngine.QualitySettings.antiAliasing = AntiAnalisings[UnityEngine.PlayerPrefs.GetInt("AntiAnalising")];
 		}
 	}

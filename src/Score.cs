@@ -1,8 +1,6 @@
 using System.Collections;
 using System;
-using Boo.Lang;
 using UnityEngine;
-using System.Collections.Generic;
 using UnityEngine.UI;
 
 [Serializable]

@@ -1,5 +1,3 @@
-using Boo.Lang.Runtime;
-
 /// <summary>
 /// Keeps the cash label in step with the saved balance and seeds first-launch settings.
 /// </summary>
@@ -28,13 +26,13 @@ public class balance : UnityEngine.MonoBehaviour
             // Any language other than "EN" or "RU" leaves the label text unchanged.
             if (UnityEngine.PlayerPrefs.GetString("Lang") == "EN")
             {
-                CashText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("BALANCE: ", UnityEngine.PlayerPrefs.GetInt("Cash").ToString()), "$");
+                CashText.text = "BALANCE: " + UnityEngine.PlayerPrefs.GetInt("Cash").ToString() + "$";
             }
         }
         {
             if (UnityEngine.PlayerPrefs.GetString("Lang") == "RU")
             {
-                CashText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("БАЛАНС: ", UnityEngine.PlayerPrefs.GetInt("Cash").ToString()), "$");
+                CashText.text = "БАЛАНС: " + UnityEngine.PlayerPrefs.GetInt("Cash").ToString() + "$";
             }
         }
 

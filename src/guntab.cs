@@ -1,8 +1,3 @@
-using System;
-using System.Collections;
-using Boo.Lang.Runtime;
-using UnityEngine.UI;
-
 [System.Serializable]
 public class guntab : UnityEngine.MonoBehaviour
 {
