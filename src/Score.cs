@@ -181,7 +181,4 @@ public class Score : MonoBehaviour
 		yield return new WaitForSeconds(1);
 		Anim = false;
 	}
-	public virtual void Main()
-	{
-	}
 }

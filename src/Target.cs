@@ -27,7 +27,4 @@ public class Target : MonoBehaviour
 			ScoreObject.GetComponent<Score>().SetScore((int) (5*Multiply*(1 + collision.relativeVelocity.magnitude/100)));
 		}
 	}
-	public virtual void Main()
-	{
-	}
 }

@@ -16,36 +16,18 @@ public class balance : UnityEngine.MonoBehaviour
             UnityEngine.PlayerPrefs.SetInt("StartBalance", 1);
             UnityEngine.PlayerPrefs.SetFloat("Music", 1f / 2f);
         }
-
-        return;
     }
 
     public virtual void FixedUpdate()
     {
+        // Any language other than "EN" or "RU" leaves the label text unchanged.
+        if (UnityEngine.PlayerPrefs.GetString("Lang") == "EN")
         {
-            // Any language other than "EN" or "RU" leaves the label text unchanged.
-            if (UnityEngine.PlayerPrefs.GetString("Lang") == "EN")
-            {
-                CashText.text = "BALANCE: " + UnityEngine.PlayerPrefs.GetInt("Cash").ToString() + "$";
-            }
+            CashText.text = "BALANCE: " + UnityEngine.PlayerPrefs.GetInt("Cash").ToString() + "$";
         }
+        if (UnityEngine.PlayerPrefs.GetString("Lang") == "RU")
         {
-            if (UnityEngine.PlayerPrefs.GetString("Lang") == "RU")
-            {
-                CashText.text = "БАЛАНС: " + UnityEngine.PlayerPrefs.GetInt("Cash").ToString() + "$";
-            }
+            CashText.text = "БАЛАНС: " + UnityEngine.PlayerPrefs.GetInt("Cash").ToString() + "$";
         }
-
-        return;
-    }
-
-    public virtual void Main()
-    {
-        return;
-    }
-
-    public balance()
-    {
-        return;
     }
 }

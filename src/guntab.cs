@@ -8,28 +8,15 @@ public class guntab : UnityEngine.MonoBehaviour
         // The listener is added 0.05 seconds after start, so clicks before then sell nothing.
         yield return new UnityEngine.WaitForSeconds(0.05f);
         GetComponent<UnityEngine.UI.Button>().onClick.AddListener(cm);
-        yield break;
     }
 
     public virtual void Update()
     {
-        return;
     }
 
     internal void cm()
     {
         // Sells whatever the label reads; needs an object named "ShopIcon" carrying GunSell.
         UnityEngine.GameObject.Find("ShopIcon").GetComponent<GunSell>().SellNow(Text.text);
-        return;
-    }
-
-    public virtual void Main()
-    {
-        return;
-    }
-
-    public guntab()
-    {
-        return;
     }
 }
