@@ -7,14 +7,14 @@ public class guntab : UnityEngine.MonoBehaviour
     {
         // The listener is added 0.05 seconds after start, so clicks before then sell nothing.
         yield return new UnityEngine.WaitForSeconds(0.05f);
-        GetComponent<UnityEngine.UI.Button>().onClick.AddListener(cm);
+        GetComponent<UnityEngine.UI.Button>().onClick.AddListener(SellNow);
     }
 
     public virtual void Update()
     {
     }
 
-    internal void cm()
+    internal void SellNow()
     {
         // Sells whatever the label reads; needs an object named "ShopIcon" carrying GunSell.
         UnityEngine.GameObject.Find("ShopIcon").GetComponent<GunSell>().SellNow(Text.text);
