@@ -19,44 +19,35 @@ public class Pause : UnityEngine.MonoBehaviour
 		// not from 0.
 		antinow = UnityEngine.PlayerPrefs.GetInt("AntiAnalising");
 		UnityEngine.Resolution[] resolutions = UnityEngine.Screen.resolutions;
-		int i;
-		for(i = 0; i < (resolutions as System.Array).Length; i++)
+		for(int i = 0; i < resolutions.Length; i++)
 		{
-			UnityEngine.Debug.Log(((resolutions[i].width) + "x") + resolutions[i].height);
+			UnityEngine.Debug.Log(resolutions[i].width + "x" + resolutions[i].height);
 		}
 		Player = UnityEngine.GameObject.FindGameObjectWithTag("Player");
 
 		// Stored 1 gives alpha 0 and stored 0 gives alpha 1, so the icon is opaque while the
 		// effect flag is 0; an unset key reads as 0.
-		var SSAO = (1 - UnityEngine.PlayerPrefs.GetInt("SSAO"));
-		UnityEngine.Color tempColor = this.SSAO.color;
-		tempColor.a = SSAO;
-		this.SSAO.color = tempColor;
-		var Vignette = (1 - UnityEngine.PlayerPrefs.GetInt("Vignette"));
-		UnityEngine.Color tempColor3 = this.Vignette.color;
-		tempColor3.a = Vignette;
-		this.Vignette.color = tempColor3;
-		var MotionBlur = (1 - UnityEngine.PlayerPrefs.GetInt("MotionBlur"));
-		UnityEngine.Color tempColor5 = this.MotionBlur.color;
-		tempColor5.a = MotionBlur;
-		this.MotionBlur.color = tempColor5;
-		var Bloom = (1 - UnityEngine.PlayerPrefs.GetInt("Bloom"));
-		UnityEngine.Color tempColor7 = this.Bloom.color;
-		tempColor7.a = Bloom;
-		this.Bloom.color = tempColor7;
+		UnityEngine.Color ssaoColor = SSAO.color;
+		ssaoColor.a = 1 - UnityEngine.PlayerPrefs.GetInt("SSAO");
+		SSAO.color = ssaoColor;
+		UnityEngine.Color vignetteColor = Vignette.color;
+		vignetteColor.a = 1 - UnityEngine.PlayerPrefs.GetInt("Vignette");
+		Vignette.color = vignetteColor;
+		UnityEngine.Color motionBlurColor = MotionBlur.color;
+		motionBlurColor.a = 1 - UnityEngine.PlayerPrefs.GetInt("MotionBlur");
+		MotionBlur.color = motionBlurColor;
+		UnityEngine.Color bloomColor = Bloom.color;
+		bloomColor.a = 1 - UnityEngine.PlayerPrefs.GetInt("Bloom");
+		Bloom.color = bloomColor;
 
-		var tempObject = AntiAnalisings;
-		int index;
-		index = UnityEngine.PlayerPrefs.GetInt("AntiAnalising");
 		// The stored value is an index into AntiAnalisings, not a sample count; an index beyond
 		// the array throws here.
-		var tempModel = tempObject[index];
-		UnityEngine.Color tempColor29 = AntiAnalising.color;
+		int samples = AntiAnalisings[UnityEngine.PlayerPrefs.GetInt("AntiAnalising")];
+		UnityEngine.Color antiAliasingColor = AntiAnalising.color;
 		// Alpha scales with sample count: 8 samples gives full opacity, 2 gives 0.25.
-		tempColor29.a = tempModel / 8f;
-		AntiAnalising.color = tempColor29;
-		var tempString = AntiAnalisings[UnityEngine.PlayerPrefs.GetInt("AntiAnalising")].ToString("F0");
-		AntiAnalising.transform.FindChild("X").GetComponent<UnityEngine.UI.Text>().text = tempString + "x";
+		antiAliasingColor.a = samples / 8f;
+		AntiAnalising.color = antiAliasingColor;
+		AntiAnalising.transform.FindChild("X").GetComponent<UnityEngine.UI.Text>().text = AntiAnalisings[UnityEngine.PlayerPrefs.GetInt("AntiAnalising")].ToString("F0") + "x";
 		UnityEngine.QualitySettings.antiAliasing = AntiAnalisings[UnityEngine.PlayerPrefs.GetInt("AntiAnalising")];
 	}
 	public void Update()
@@ -95,39 +86,33 @@ public class Pause : UnityEngine.MonoBehaviour
 		{
 			// The panel rests at screen height while unpaused and slides to -30 when shown, easing
 			// 5% per physics step.
-			float tempFloat = UnityEngine.Mathf.Lerp(GetComponent<UnityEngine.RectTransform>().anchoredPosition.y, UnityEngine.Screen.height, 0.05f);
-			UnityEngine.Vector2 tempVector = GetComponent<UnityEngine.RectTransform>().anchoredPosition;
-			tempVector.y = tempFloat;
-			GetComponent<UnityEngine.RectTransform>().anchoredPosition = tempVector;
+			UnityEngine.Vector2 menuPosition = GetComponent<UnityEngine.RectTransform>().anchoredPosition;
+			menuPosition.y = UnityEngine.Mathf.Lerp(GetComponent<UnityEngine.RectTransform>().anchoredPosition.y, UnityEngine.Screen.height, 0.05f);
+			GetComponent<UnityEngine.RectTransform>().anchoredPosition = menuPosition;
 			// The graphics panel, left with Escape, goes on sliding away after unpausing.
-			float tempFloat7 = UnityEngine.Mathf.Lerp(GraphicMenu.GetComponent<UnityEngine.RectTransform>().anchoredPosition.y, UnityEngine.Screen.height, 0.05f);
-			UnityEngine.Vector2 tempVector8 = GraphicMenu.GetComponent<UnityEngine.RectTransform>().anchoredPosition;
-			tempVector8.y = tempFloat7;
-			GraphicMenu.GetComponent<UnityEngine.RectTransform>().anchoredPosition = tempVector8;
+			UnityEngine.Vector2 graphicPosition = GraphicMenu.GetComponent<UnityEngine.RectTransform>().anchoredPosition;
+			graphicPosition.y = UnityEngine.Mathf.Lerp(GraphicMenu.GetComponent<UnityEngine.RectTransform>().anchoredPosition.y, UnityEngine.Screen.height, 0.05f);
+			GraphicMenu.GetComponent<UnityEngine.RectTransform>().anchoredPosition = graphicPosition;
 		}
 		else
 		{
 			if(Graphic != true)
 			{
-				float tempFloat2 = UnityEngine.Mathf.Lerp(GetComponent<UnityEngine.RectTransform>().anchoredPosition.y, -30, 0.05f);
-				UnityEngine.Vector2 tempVector2 = GetComponent<UnityEngine.RectTransform>().anchoredPosition;
-				tempVector2.y = tempFloat2;
-				GetComponent<UnityEngine.RectTransform>().anchoredPosition = tempVector2;
-				float tempFloat3 = UnityEngine.Mathf.Lerp(GraphicMenu.GetComponent<UnityEngine.RectTransform>().anchoredPosition.y, UnityEngine.Screen.height, 0.05f);
-				UnityEngine.Vector2 tempVector4 = GraphicMenu.GetComponent<UnityEngine.RectTransform>().anchoredPosition;
-				tempVector4.y = tempFloat3;
-				GraphicMenu.GetComponent<UnityEngine.RectTransform>().anchoredPosition = tempVector4;
+				UnityEngine.Vector2 menuPosition = GetComponent<UnityEngine.RectTransform>().anchoredPosition;
+				menuPosition.y = UnityEngine.Mathf.Lerp(GetComponent<UnityEngine.RectTransform>().anchoredPosition.y, -30, 0.05f);
+				GetComponent<UnityEngine.RectTransform>().anchoredPosition = menuPosition;
+				UnityEngine.Vector2 graphicPosition = GraphicMenu.GetComponent<UnityEngine.RectTransform>().anchoredPosition;
+				graphicPosition.y = UnityEngine.Mathf.Lerp(GraphicMenu.GetComponent<UnityEngine.RectTransform>().anchoredPosition.y, UnityEngine.Screen.height, 0.05f);
+				GraphicMenu.GetComponent<UnityEngine.RectTransform>().anchoredPosition = graphicPosition;
 			}
 			else
 			{
-				float tempFloat5 = UnityEngine.Mathf.Lerp(GetComponent<UnityEngine.RectTransform>().anchoredPosition.y, UnityEngine.Screen.height, 0.05f);
-				UnityEngine.Vector2 tempVector6 = GetComponent<UnityEngine.RectTransform>().anchoredPosition;
-				tempVector6.y = tempFloat5;
-				GetComponent<UnityEngine.RectTransform>().anchoredPosition = tempVector6;
-				float tempFloat6 = UnityEngine.Mathf.Lerp(GraphicMenu.GetComponent<UnityEngine.RectTransform>().anchoredPosition.y, -30, 0.05f);
-				UnityEngine.Vector2 tempVector7 = GraphicMenu.GetComponent<UnityEngine.RectTransform>().anchoredPosition;
-				tempVector7.y = tempFloat6;
-				GraphicMenu.GetComponent<UnityEngine.RectTransform>().anchoredPosition = tempVector7;
+				UnityEngine.Vector2 menuPosition = GetComponent<UnityEngine.RectTransform>().anchoredPosition;
+				menuPosition.y = UnityEngine.Mathf.Lerp(GetComponent<UnityEngine.RectTransform>().anchoredPosition.y, UnityEngine.Screen.height, 0.05f);
+				GetComponent<UnityEngine.RectTransform>().anchoredPosition = menuPosition;
+				UnityEngine.Vector2 graphicPosition = GraphicMenu.GetComponent<UnityEngine.RectTransform>().anchoredPosition;
+				graphicPosition.y = UnityEngine.Mathf.Lerp(GraphicMenu.GetComponent<UnityEngine.RectTransform>().anchoredPosition.y, -30, 0.05f);
+				GraphicMenu.GetComponent<UnityEngine.RectTransform>().anchoredPosition = graphicPosition;
 			}
 		}
 	}
@@ -158,7 +143,7 @@ public class Pause : UnityEngine.MonoBehaviour
 		else
 		{
 			// Steps through AntiAnalisings and wraps to index 0 after the last entry.
-			if(antinow < ((AntiAnalisings as System.Array).Length - 1))
+			if(antinow < AntiAnalisings.Length - 1)
 			{
 				antinow++;
 				UnityEngine.PlayerPrefs.SetInt(effect, antinow);
@@ -173,43 +158,35 @@ public class Pause : UnityEngine.MonoBehaviour
 		// touched here.
 		if(effect == "SSAO")
 		{
-			var tempObject = (1 - UnityEngine.PlayerPrefs.GetInt(effect));
-			UnityEngine.Color tempColor = SSAO.color;
-			tempColor.a = tempObject;
-			SSAO.color = tempColor;
+			UnityEngine.Color ssaoColor = SSAO.color;
+			ssaoColor.a = 1 - UnityEngine.PlayerPrefs.GetInt(effect);
+			SSAO.color = ssaoColor;
 		}
 		if(effect == "Vignette")
 		{
-			var tempObject2 = (1 - UnityEngine.PlayerPrefs.GetInt(effect));
-			UnityEngine.Color tempColor5 = Vignette.color;
-			tempColor5.a = tempObject2;
-			Vignette.color = tempColor5;
+			UnityEngine.Color vignetteColor = Vignette.color;
+			vignetteColor.a = 1 - UnityEngine.PlayerPrefs.GetInt(effect);
+			Vignette.color = vignetteColor;
 		}
 		if(effect == "MotionBlur")
 		{
-			var tempObject3 = (1 - UnityEngine.PlayerPrefs.GetInt(effect));
-			UnityEngine.Color tempColor10 = MotionBlur.color;
-			tempColor10.a = tempObject3;
-			MotionBlur.color = tempColor10;
+			UnityEngine.Color motionBlurColor = MotionBlur.color;
+			motionBlurColor.a = 1 - UnityEngine.PlayerPrefs.GetInt(effect);
+			MotionBlur.color = motionBlurColor;
 		}
 		if(effect == "Bloom")
 		{
-			var tempObject3 = (1 - UnityEngine.PlayerPrefs.GetInt(effect));
-			UnityEngine.Color tempColor10 = Bloom.color;
-			tempColor10.a = tempObject3;
-			Bloom.color = tempColor10;
+			UnityEngine.Color bloomColor = Bloom.color;
+			bloomColor.a = 1 - UnityEngine.PlayerPrefs.GetInt(effect);
+			Bloom.color = bloomColor;
 		}
 		if(effect == "AntiAnalising")
 		{
-			var tempObject4 = AntiAnalisings;
-			int index;
-			index = UnityEngine.PlayerPrefs.GetInt("AntiAnalising");
-			var tempModel = tempObject4[index];
-			UnityEngine.Color tempColor14 = AntiAnalising.color;
-			tempColor14.a = tempModel / 8f;
-			AntiAnalising.color = tempColor14;
-			var tempString = AntiAnalisings[UnityEngine.PlayerPrefs.GetInt("AntiAnalising")].ToString("F0");
-			AntiAnalising.transform.FindChild("X").GetComponent<UnityEngine.UI.Text>().text = tempString + "x";
+			int samples = AntiAnalisings[UnityEngine.PlayerPrefs.GetInt("AntiAnalising")];
+			UnityEngine.Color antiAliasingColor = AntiAnalising.color;
+			antiAliasingColor.a = samples / 8f;
+			AntiAnalising.color = antiAliasingColor;
+			AntiAnalising.transform.FindChild("X").GetComponent<UnityEngine.UI.Text>().text = AntiAnalisings[UnityEngine.PlayerPrefs.GetInt("AntiAnalising")].ToString("F0") + "x";
 			UnityEngine.QualitySettings.antiAliasing = AntiAnalisings[UnityEngine.PlayerPrefs.GetInt("AntiAnalising")];
 		}
 	}
