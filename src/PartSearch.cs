@@ -37,9 +37,9 @@ public class PartSearch : UnityEngine.MonoBehaviour
 		// Destroy takes effect at frame end, so tagged tiles removed here are still found by the
 		// tag search in SearchNow.
 		var objectToDestroy = UnityEngine.GameObject.FindGameObjectsWithTag("BrowserPart");
-		if((objectToDestroy as System.Array).Length > 0)
+		if(objectToDestroy.Length > 0)
 		{
-			for(var i = 0; i < (objectToDestroy as System.Array).Length; i++)
+			for(var i = 0; i < objectToDestroy.Length; i++)
 			{
 				UnityEngine.Object.Destroy(objectToDestroy[i]);
 			}
@@ -50,16 +50,15 @@ public class PartSearch : UnityEngine.MonoBehaviour
 	{
 		line = 0;
 		column = 0;
-		var objectToSpawn = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.Part, new UnityEngine.Vector3(0f, 0f, 0f), UnityEngine.Quaternion.identity);
+		var objectToSpawn = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(Part, UnityEngine.Vector3.zero, UnityEngine.Quaternion.identity);
 		objectToSpawn.transform.SetParent(Parent.transform);
 		// The first tile is placed before the loop, so the grid holds i + 1 tiles; column 0, line
 		// 0 lands at (150, -300).
 		objectToSpawn.GetComponent<UnityEngine.RectTransform>().anchoredPosition = new UnityEngine.Vector2((1 + column) * 250 - 100, (1 + line) * -200 - 100);
 		i = UnityEngine.Random.Range(20, 35);
-		int x = 0;
 		// A row fills columns 0 through linecount, so each row holds linecount + 1 tiles before
 		// wrapping to the next line.
-		for (x = 0; x < this.i; x++)
+		for (int x = 0; x < i; x++)
 		{
 			if (column < linecount)
 			{
@@ -70,7 +69,7 @@ public class PartSearch : UnityEngine.MonoBehaviour
 				column = 0;
 				line++;
 			}
-			objectToSpawn = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.Part, new UnityEngine.Vector3(0f, 0f, 0f), UnityEngine.Quaternion.identity);
+			objectToSpawn = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(Part, UnityEngine.Vector3.zero, UnityEngine.Quaternion.identity);
 			objectToSpawn.transform.SetParent(Parent.transform);
 			objectToSpawn.GetComponent<UnityEngine.RectTransform>().anchoredPosition = new UnityEngine.Vector2((1 + column) * 250 - 100, (1 + line) * -200 - 100);
 		}
@@ -80,8 +79,7 @@ public class PartSearch : UnityEngine.MonoBehaviour
 		if(type != "Home")
 		{
 			HomePage.SetActive(false);
-			int y = 0;
-			for(; y < (Parts as System.Array).Length; y++)
+			for(int y = 0; y < Parts.Length; y++)
 			{
 				Parts[y].SetActive(true);
 				Parts[y].GetComponent<BrowserPart>().PartType = type;
@@ -93,8 +91,7 @@ public class PartSearch : UnityEngine.MonoBehaviour
 			// The home page hides the tiles instead of removing them; they are still spawned on
 			// every search.
 			HomePage.SetActive(true);
-			int y = 0;
-			for(; y < (Parts as System.Array).Length; y++)
+			for(int y = 0; y < Parts.Length; y++)
 			{
 				Parts[y].SetActive(false);
 			}
