@@ -87,9 +87,9 @@ public class PC : MonoBehaviour
 
 		PlayerPrefs.SetInt("Cash", PlayerPrefs.GetInt("Cash") - price);
 		// The box is spawned at the door and given the part to reveal.
-		GameObject a = (GameObject)Instantiate(SpawnBox, Door.transform.position, Door.transform.rotation);
+		GameObject box = (GameObject)Instantiate(SpawnBox, Door.transform.position, Door.transform.rotation);
 
-		a.GetComponent<InBox>().SpawnPart(parttype, partnumber, partspec);
+		box.GetComponent<InBox>().SpawnPart(parttype, partnumber, partspec);
 		Door.GetComponent<AudioSource>().Play();
 		}
 	}
